@@ -6,6 +6,7 @@ using System.Text;
 using System.IO;
 
 using com.cmlabs.air;
+using Message = com.cmlabs.air.Message;
 
 
 namespace Gui_1

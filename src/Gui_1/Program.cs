@@ -1,0 +1,12 @@
+using System;
+
+namespace Gui_1
+{
+    static class Program
+    {
+        [STAThread]
+        static void Main()
+        {
+        }
+    }
+}

@@ -1,0 +1,46 @@
+// Stand-in for NLPlib, a part-of-speech tagger: tokens are words and punctuation marks; each gets
+// a Penn Treebank tag from a small list of closed-class words, else from suffix rules, else NN.
+using System.Collections;
+using System.Collections.Generic;
+using System.Text.RegularExpressions;
+
+public class NLPlib
+{
+    static readonly Dictionary<string, string> closedClass = new Dictionary<string, string>
+    {
+        { "the", "DT" }, { "a", "DT" }, { "an", "DT" }, { "this", "DT" }, { "that", "DT" },
+        { "i", "PRP" }, { "you", "PRP" }, { "he", "PRP" }, { "she", "PRP" }, { "it", "PRP" }, { "we", "PRP" }, { "they", "PRP" },
+        { "is", "VBZ" }, { "are", "VBP" }, { "was", "VBD" }, { "were", "VBD" }, { "be", "VB" }, { "do", "VBP" }, { "does", "VBZ" },
+        { "can", "MD" }, { "will", "MD" }, { "would", "MD" }, { "should", "MD" },
+        { "of", "IN" }, { "in", "IN" }, { "on", "IN" }, { "at", "IN" }, { "with", "IN" }, { "as", "IN" }, { "by", "IN" }, { "for", "IN" },
+        { "and", "CC" }, { "or", "CC" }, { "but", "CC" }, { "not", "RB" }, { "to", "TO" },
+        { "what", "WP" }, { "who", "WP" }, { "why", "WRB" }, { "how", "WRB" }, { "where", "WRB" }, { "when", "WRB" }
+    };
+
+    public ArrayList tokenize(string text)
+    {
+        ArrayList tokens = new ArrayList();
+        foreach (Match token in Regex.Matches(text, @"[\w']+|[^\w\s]"))
+            tokens.Add(token.Value);
+        return tokens;
+    }
+
+    public ArrayList tag(ArrayList tokens)
+    {
+        ArrayList tags = new ArrayList();
+        foreach (string token in tokens)
+        {
+            string word = token.ToLowerInvariant(), tag;
+            if (closedClass.TryGetValue(word, out tag)) { }
+            else if (!char.IsLetterOrDigit(word[0])) tag = word;
+            else if (char.IsDigit(word[0])) tag = "CD";
+            else if (word.EndsWith("ly")) tag = "RB";
+            else if (word.EndsWith("ing")) tag = "VBG";
+            else if (word.EndsWith("ed")) tag = "VBD";
+            else if (word.EndsWith("s")) tag = "NNS";
+            else tag = "NN";
+            tags.Add(tag);
+        }
+        return tags;
+    }
+}
