@@ -1,4 +1,6 @@
 using System;
+using System.Windows.Forms;
+using OpenTutor;
 
 namespace Gui_1
 {
@@ -7,6 +9,8 @@ namespace Gui_1
         [STAThread]
         static void Main()
         {
+            Application.EnableVisualStyles();
+            Application.Run(new TutorForm(new Tutor()));
         }
     }
 }
