@@ -28,7 +28,7 @@ namespace Gui_1
         {
             
             
-            StreamReader sr = new StreamReader(@"C:\Users\tutoruser\Desktop\greta\greta\bin\bml\_BML_example.xml");
+            StreamReader sr = new StreamReader(Properties.Settings.Default.GretaBmlExample);
             xml = sr.ReadToEnd();
             
         }

@@ -10,7 +10,21 @@ namespace Gui_1
         static void Main()
         {
             Application.EnableVisualStyles();
-            Application.Run(new TutorForm(new Tutor()));
+            GretaClient greta = null;
+            if (Properties.Settings.Default.AgentType == AgentType.Greta)
+            {
+                greta = new GretaClient();
+                try
+                {
+                    greta.Connect();
+                }
+                catch (ApplicationException e)
+                {
+                    MessageBox.Show(e.Message, "OpenTutor");
+                    return;
+                }
+            }
+            Application.Run(new TutorForm(new Tutor(), greta));
         }
     }
 }

@@ -6,18 +6,22 @@ namespace Gui_1
 {
     /// <summary>
     /// The tutor's window: the dialogue transcript, the student's input box, and the panes
-    /// where the tutor writes the Prolog trace and the state table.
+    /// where the tutor writes the Prolog trace and the state table. With Greta as the agent,
+    /// Greta speaks each tutor move and the Greta menu is there.
     /// </summary>
     internal class TutorForm : Form
     {
         readonly Tutor tutor;
+        readonly GretaClient greta;
         internal readonly RichTextBox transcript = new RichTextBox { Dock = DockStyle.Fill, ReadOnly = true };
         internal readonly TextBox input = new TextBox { Dock = DockStyle.Fill };
         internal readonly Button send = new Button { Text = "Send", Dock = DockStyle.Right };
+        internal readonly ToolStripMenuItem gretaMenu = new ToolStripMenuItem("Greta");
 
-        public TutorForm(Tutor tutor)
+        public TutorForm(Tutor tutor, GretaClient greta)
         {
             this.tutor = tutor;
+            this.greta = greta;
             Text = "OpenTutor";
             ClientSize = new Size(1000, 650);
             tutor.richTextBox1 = new RichTextBox { Dock = DockStyle.Fill, ReadOnly = true, WordWrap = false };
@@ -32,6 +36,16 @@ namespace Gui_1
             Controls.Add(transcript);
             Controls.Add(inputPanel);
             Controls.Add(panes);
+            if (greta != null)
+            {
+                gretaMenu.DropDownItems.Add("Test", null, delegate { greta.Test(); });
+                gretaMenu.DropDownItems.Add("Clear", null, delegate { greta.Clear(); });
+                gretaMenu.DropDownItems.Add("Send BML", null, delegate { greta.SendBML(input.Text); });
+                gretaMenu.DropDownItems.Add("Send FML", null, delegate { greta.SendFML(input.Text); });
+                MainMenuStrip = new MenuStrip();
+                MainMenuStrip.Items.Add(gretaMenu);
+                Controls.Add(MainMenuStrip);
+            }
 
             AcceptButton = send;
             send.Click += delegate { Send(); };
@@ -45,14 +59,17 @@ namespace Gui_1
             return pane;
         }
 
-        // Hands the student's move to the tutor and shows both in the transcript.
+        // Hands the student's move to the tutor, shows both in the transcript, and has Greta speak the reply.
         void Send()
         {
             string move = input.Text;
             input.Clear();
             transcript.AppendText("Student: " + move + "\n");
-            transcript.AppendText("Tutor: " + tutor.GetMove(move).Trim() + "\n\n");
+            string reply = tutor.GetMove(move).Trim();
+            transcript.AppendText("Tutor: " + reply + "\n\n");
             transcript.ScrollToCaret();
+            if (greta != null)
+                greta.Speak(reply);
         }
     }
 }

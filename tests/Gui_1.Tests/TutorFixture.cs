@@ -12,7 +12,7 @@ namespace Gui_1.Tests
         public TutorFixture()
         {
             Tutor = new Tutor();
-            Form = new TutorForm(Tutor);
+            Form = new TutorForm(Tutor, null);
         }
 
         // The state of a new Tutor, before its first turn.

@@ -11,5 +11,21 @@ namespace Gui_1.Properties {
                 return defaultInstance;
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("Voice")]
+        public global::Gui_1.AgentType AgentType {
+            get {
+                return ((global::Gui_1.AgentType)(this["AgentType"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("greta/bml/_BML_example.xml")]
+        public string GretaBmlExample {
+            get {
+                return ((string)(this["GretaBmlExample"]));
+            }
+        }
     }
 }
