@@ -31,16 +31,19 @@ public class NLPlib
         foreach (string token in tokens)
         {
             string word = token.ToLowerInvariant(), tag;
-            if (closedClass.TryGetValue(word, out tag)) { }
-            else if (!char.IsLetterOrDigit(word[0])) tag = word;
-            else if (char.IsDigit(word[0])) tag = "CD";
-            else if (word.EndsWith("ly")) tag = "RB";
-            else if (word.EndsWith("ing")) tag = "VBG";
-            else if (word.EndsWith("ed")) tag = "VBD";
-            else if (word.EndsWith("s")) tag = "NNS";
-            else tag = "NN";
-            tags.Add(tag);
+            tags.Add(closedClass.TryGetValue(word, out tag) ? tag : OpenClassTag(word));
         }
         return tags;
+    }
+
+    static string OpenClassTag(string word)
+    {
+        if (!char.IsLetterOrDigit(word[0])) return word;
+        if (char.IsDigit(word[0])) return "CD";
+        if (word.EndsWith("ly")) return "RB";
+        if (word.EndsWith("ing")) return "VBG";
+        if (word.EndsWith("ed")) return "VBD";
+        if (word.EndsWith("s")) return "NNS";
+        return "NN";
     }
 }
