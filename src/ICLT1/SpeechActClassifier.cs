@@ -23,16 +23,16 @@ namespace Gui_1
 			StringBuilder TEMP = new StringBuilder();
 			
 			TEMP.Append(parsedInput);
-			Regex wh = new Regex("([Ww]here|[Ww]hen|[Ww]hether|[Ww]hoever|[Ww]homever|[Ww]hichever|[Ww]herever|[Ww]henever|[Ww]hatever|[Hh]owever|[Ww]ho|[Ww]hom|[Ww]hose|[Ww]hich)");
+			Regex wh = new Regex("\\b([Ww]here|[Ww]hen|[Ww]hether|[Ww]hoever|[Ww]homever|[Ww]hichever|[Ww]herever|[Ww]henever|[Ww]hatever|[Hh]owever|[Ww]ho|[Ww]hom|[Ww]hose|[Ww]hich)\\b");
 			TEMP = new StringBuilder(wh.Replace(TEMP.ToString(), "@WH"));
 			
-			Regex modals = new Regex("([Cc]an|[Mm]ay|[Ss]hall|[Ww]ill|'ll|[Cc]ould|[Mm]ight|[Ww]ould|[Mm]ust|[Ww]o|[Ww]ould)");
+			Regex modals = new Regex("\\b([Cc]an|[Mm]ay|[Ss]hall|[Ww]ill|'ll|[Cc]ould|[Mm]ight|[Ww]ould|[Mm]ust|[Ww]o|[Ww]ould)(?=n't|\\b)");
 			TEMP = new StringBuilder(modals.Replace(TEMP.ToString(),"@MODAL"));
 			
-			Regex doHave = new Regex("([Dd]o|[Dd]oes|[Dd]id|[Dd]oing|[Dd]one|[Hh]ave|[Hh]as|[Hh]ad|[Hh]aving|'ve|'d)");
+			Regex doHave = new Regex("\\b([Dd]o|[Dd]oes|[Dd]id|[Dd]oing|[Dd]one|[Hh]ave|[Hh]as|[Hh]ad|[Hh]aving|'ve|'d)(?=n't|\\b)");
 			TEMP = new StringBuilder(doHave.Replace(TEMP.ToString(),"@DOHAVE"));
 			
-			Regex be = new Regex("([Aa]m|[Ii]s|[Aa]re|[Ww]as|[Ww]ere|[Bb]eing|[Bb]een|'m|'re|'s)");
+			Regex be = new Regex("\\b([Aa]m|[Ii]s|[Aa]re|[Ww]as|[Ww]ere|[Bb]eing|[Bb]een|'m|'re|'s)(?=n't|\\b)");
 			TEMP = new StringBuilder(be.Replace(TEMP.ToString(),"@BE"));
 			
 			Regex happens = new Regex("happens?(?:ed)?");
@@ -41,16 +41,16 @@ namespace Gui_1
 			Regex neg = new Regex("(never|not|nor|neither|n't)");
 			TEMP = new StringBuilder(neg.Replace(TEMP.ToString(),"NEG"));
 			
-			Regex should = new Regex("[Ss]hould");
+			Regex should = new Regex("\\b[Ss]hould(?=n't|\\b)");
 			TEMP = new StringBuilder(should.Replace(TEMP.ToString(),"@SHOULD"));
 			
-			Regex what = new Regex("[Ww]hat");
+			Regex what = new Regex("\\b[Ww]hat\\b");
 			TEMP = new StringBuilder(what.Replace(TEMP.ToString(),"@WHAT"));
 			
-			Regex how = new Regex("[Hh]ow");
+			Regex how = new Regex("\\b[Hh]ow\\b");
 			TEMP = new StringBuilder(how.Replace(TEMP.ToString(),"@HOW"));
 			
-			Regex why = new Regex("[Ww]hy");
+			Regex why = new Regex("\\b[Ww]hy\\b");
 			TEMP = new StringBuilder(why.Replace(TEMP.ToString(),"@WHY"));
 		  
 			Regex sub = new Regex("(RBR|RBS|RB|JJ) ");
@@ -102,7 +102,7 @@ namespace Gui_1
 			}
 			
 			Regex meta;
-			meta = new Regex("^[^@]*?@((MODAL|DOHAVE|BE|WHAT).*?([Ii]|[Yy]ou)[^#]*#METACOMMUNICATIVE|WHAT)");
+			meta = new Regex("^[^@]*?@((MODAL|DOHAVE|BE|WHAT).*?([Ii]|[Yy]ou)[^#]*#METACOMMUNICATIVE|WHAT\\W*$)");
 			if(!(meta.IsMatch(metaCombined.ToString()) == false))
 			{
 				flag = false;
