@@ -214,15 +214,15 @@ namespace OpenTutor
                 { 
 
                     //get cos for this aspect
-                    double cos_temp = StringToDouble((string)stateTable.GetValue(key));
+                    double cos = StringToDouble((string)stateTable.GetValue(key));
                     //get corresponding aspect
-                    string key2 = key.Remove(0, 6);
+                    string aspect = key.Remove(0, 6);
                     //get scorekeeper state
-                    string statevalue = (string)stateTable.GetValue(key2);
-                    if (cos_temp > maxcosine && statevalue.Equals("false"))
+                    string statevalue = (string)stateTable.GetValue(aspect);
+                    if (cos > maxcosine && statevalue.Equals("false"))
                     {
                         //save max cos
-                        maxcosine = cos_temp;
+                        maxcosine = cos;
                         //save key selctaed
                         selectedAspect = key.Remove(0, 6);
                     }
@@ -312,15 +312,13 @@ namespace OpenTutor
 
         public double StringToDouble(string value)
         {
-            double converted = Double.Parse(value);
-            return converted;
+            return Double.Parse(value);
 
         }
 
         public int StringToInt(string value)
         {
-            int converted = Int32.Parse(value);
-            return converted;
+            return Int32.Parse(value);
 
         }
 
@@ -376,8 +374,8 @@ namespace OpenTutor
                         double cos = Double.Parse((string)stateTable.GetValue(key));
                         if (cos >= threshold)
                         {
-                            string key2 = key.Remove(0, 6);
-                            stateTable.SetValue(key2, "true");
+                            string aspect = key.Remove(0, 6);
+                            stateTable.SetValue(aspect, "true");
                         }
 
                     }
