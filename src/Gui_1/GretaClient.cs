@@ -67,7 +67,6 @@ namespace Gui_1
         void process(string send, string message_type)
         {
             lastSent = send;
-            DateTime t = DateTime.Now;
 
             Message m = new Message("SimpleBMLSender", "Greta.Whiteboard", message_type);
 
@@ -82,7 +81,7 @@ namespace Gui_1
                     message = "I could not post message...";
                 else
                 {
-                    t = DateTime.Now;
+                    DateTime t = DateTime.Now;
                     message = "Message posted at:" + t.ToShortTimeString();
                 }
 
